@@ -1,0 +1,152 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Handles crashes and the life count, and starts AI cars when the truck passes named trigger
+/// points.
+/// </summary>
+public class Detection2 : MonoBehaviour {
+	public GameObject cars1, car2, car3, car4, car5, car6, car9, car10, car13;
+	private RaycastHit hit;
+	public GameObject controls;
+	private bool parked;
+	private bool parked1;
+	private Camera cam;
+	private bool parked2,parked3,parked4,park5,park7,park9;
+	public GameObject[] jalnotraLife;
+	public GameObject front_body, back_body,speed;
+	private AudioClip crash;
+	public int i=0;
+	public int lifeCount;
+	private bool isCollided = false;
+	
+	void  Start()
+	{
+		cam = GameObject.FindWithTag("MainCamera").camera;
+		crash =Resources.Load("CRASH")as AudioClip;
+	}
+	
+	void  Update (){
+	}
+	
+	void OnCollisionEnter (Collision col)
+	{
+		
+		// Only ground and car tags cost a life; other colliders are ignored.
+		if(col.collider.tag == "ground"   || col.collider.tag == "car")
+		{	audio.PlayOneShot(crash);
+			// lifeCount is used as a 1-based index, so it must stay between 1 and
+			// jalnotraLife.Length, or this throws.
+			jalnotraLife[lifeCount - 1].SetActive(false);
+			
+			if(col.collider.tag == "car") 
+			{
+				// Hides the same icon as the line above, so a car hit still costs only one life.
+				jalnotraLife[lifeCount - 1].SetActive(false);
+				// Looks the car up again by name, so two cars sharing a name would pause the first
+				// one found.
+				GameObject.Find(col.collider.name.ToString()).GetComponent<hoMove>().Pause();
+				if(Application.loadedLevel !=4 && (col.collider.name == "car1")){
+				GameObject.Find(col.collider.name.ToString()).GetComponent<TweenPosition>().enabled = false;}
+				if(col.collider.name == "car4" || col.collider.name == "car9" || col.collider.name == "car13"){
+					GameObject.Find(col.collider.name.ToString()).GetComponent<TweenPosition>().enabled = false;
+				}
+				i++;
+			}
+			
+			
+			// Decrements down to 1 only; the hit taken at 1 shows the failure dialog instead.
+			if(lifeCount>1)
+			{
+				lifeCount--;
+			}
+			else
+			{
+				cam.GetComponent<GameDialogs>().Dia_Failed();
+				rigidbody.isKinematic = true;
+				// timeScale 0 stops WaitForSeconds coroutines too, until something resets it.
+				Time.timeScale = 0.0f;					
+			}
+		}
+
+	}
+	
+	void OnCollisionExit(Collision col) {						
+		if(col.collider.tag != "ground"    )
+		{
+			isCollided = false;
+		}
+	}
+	
+	void OnTriggerEnter(Collider col){
+
+
+		// Each start trigger disables itself and sets its flag, so every AI car starts only once.
+		if (col.collider.name == "start1" && !park7) {
+				cars1.GetComponent<hoMove>().enabled = true;
+				col.gameObject.SetActive(false);
+				park7 = true;
+		}
+		if (col.collider.name == "start2" && !parked1) {
+			car2.GetComponent<hoMove>().enabled = true;
+			col.gameObject.SetActive(false);
+			parked1 = true;
+				} 
+		if (col.collider.name == "start3" && !parked2) {
+			car3.GetComponent<hoMove>().enabled = true;
+			col.gameObject.SetActive(false);
+			parked2 = true;
+
+			} 
+
+				if (col.collider.name == "start4" && !parked3) {
+						car4.GetComponent<TweenPosition> ().enabled = true;
+						col.gameObject.SetActive (false);
+						parked3 = true;
+						
+				} 
+
+
+				// start5 is honoured only in scenes 4 and 6, start6 in 4 to 7, start7 in 6 and 7.
+				if (Application.loadedLevel == 4 || Application.loadedLevel == 6) {
+						if (col.collider.name == "start5" && !parked4) {
+								col.gameObject.SetActive (false);
+								car9.GetComponent<TweenPosition> ().enabled = true;
+								parked4 = true;
+			
+						}
+				}
+				if (Application.loadedLevel == 4 || Application.loadedLevel == 5 || Application.loadedLevel == 6 || Application.loadedLevel == 7) {
+						if (col.collider.name == "start6" && !park5) {
+								col.gameObject.SetActive (false);
+								car6.GetComponent<hoMove> ().enabled = true;
+								park5 = true;
+						}
+				}
+				if (Application.loadedLevel == 6 || Application.loadedLevel == 7) {
+		
+						if (col.collider.name == "start7" && !park9) {
+								col.gameObject.SetActive (false);
+								car13.GetComponent<TweenPosition> ().enabled = true;
+								park9 = true;
+						}
+				}
+
+						
+				}
+
+
+	IEnumerator delay4(){
+						
+						yield return new WaitForSeconds (4);
+		
+						GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget");
+						controls.SetActive(true);
+						GetComponent<Rotation>().enabled = true;
+						rigidbody.isKinematic = false;
+		
+		
+					}
+
+}
