@@ -81,7 +81,7 @@ public class TimeController : MonoBehaviour
 
 
 
-        // isTimeOver is static, so the time-up dialog opens once; Rotation3 also reads it to hide
+        // isTimeOver is static, so the time-up dialog opens once; Rotation also reads it to hide
         // the wheel.
         if (timeToCompleteLevel < 0  && !isTimeOver)
         {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Draws an on-screen steering wheel in OnGUI and turns its rotation total (degrees, clamped to
 /// ±270) into carScript.steer as total / carScript.divider.
 /// </summary>
-public class Rotation3 : MonoBehaviour {
+public class Rotation : MonoBehaviour {
 
     /// <summary>
     /// Static, so it is shared by every instance; OnGUI draws the wheel only while it is true.

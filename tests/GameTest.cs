@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine and the game's own static state.</summary>
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        Host.Reset();
+        TimeController.isGamePaused = false;
+        TimeController.isTimeOver = false;
+        Rotation.stopsteer = true;
+        mainmenu.isBackToMainMenu = false;
+        Forever.newf = null;
+    }
+
+    protected static GameObject Box(string name, Vector3 position, Vector3 size = default)
+    {
+        var g = new GameObject(name);
+        g.transform.position = position;
+        g.AddComponent<BoxCollider>().size = size.magnitude > 0 ? size : Vector3.one;
+        return g;
+    }
+
+    /// <summary>The main camera at z -10 facing +z, as the menus and levels have it.</summary>
+    protected static GameObject MainCamera()
+    {
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.transform.position = new Vector3(0, 0, -10);
+        camera.AddComponent<Camera>();
+        camera.AddComponent<AudioSource>();
+        return camera;
+    }
+
+    /// <summary>A vehicle with a body, physics and the driving scripts the levels give it.</summary>
+    protected static GameObject Vehicle(string name, string tag = "truck")
+    {
+        GameObject v = Box(name, new Vector3(0, 1, 0), new Vector3(2, 1, 4));
+        v.tag = tag;
+        v.AddComponent<Rigidbody>();
+        v.AddComponent<AudioSource>();
+        v.AddComponent<CarController>();
+        v.AddComponent<Rotation>();
+        return v;
+    }
+}
