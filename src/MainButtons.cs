@@ -13,6 +13,6 @@ public class MainButtons : MonoBehaviour {
 
 	public void Btn_Play()
 	{
-
+		Application.LoadLevel(1);
 	}
 }
