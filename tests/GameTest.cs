@@ -45,4 +45,20 @@ public abstract class GameTest
         v.AddComponent<Rotation>();
         return v;
     }
+
+    /// <summary>A level at the scene index: the main camera with its dialogs, timer and pause button.</summary>
+    protected static GameDialogs Level(int scene)
+    {
+        Host.Load(scene);
+        GameObject camera = MainCamera();
+        new GameObject("Text").transform.SetParent(new GameObject("Canvas").transform);
+        var timer = camera.AddComponent<TimeController>();
+        (timer.cam, timer.buttonPaused) = (camera.camera, Box("pause", Vector3.zero));
+        var dialogs = camera.AddComponent<GameDialogs>();
+        dialogs.btn_Paused = timer.buttonPaused;
+        Host.Wire(dialogs, false);
+        Host.Wire(timer);
+        Host.Frame();
+        return dialogs;
+    }
 }
