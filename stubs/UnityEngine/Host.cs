@@ -139,7 +139,7 @@ namespace UnityEngine
                 if (t == typeof(GameObject)) f.SetValue(component, New(f.Name));
                 else if (t == typeof(GameObject[])) f.SetValue(component, Enumerable.Range(0, 3).Select(i => New(f.Name + i)).ToArray());
                 else if (t == typeof(Transform)) f.SetValue(component, New(f.Name).transform);
-                else if (typeof(Component).IsAssignableFrom(t) && t.Namespace.StartsWith("UnityEngine")) f.SetValue(component, New(f.Name).AddComponent(t));
+                else if (typeof(Component).IsAssignableFrom(t) && t.Namespace?.StartsWith("UnityEngine") == true) f.SetValue(component, New(f.Name).AddComponent(t));
             }
             return component;
         }
