@@ -24,6 +24,14 @@ public abstract class GameTest
         return g;
     }
 
+    /// <summary>A trigger box on the road at z.</summary>
+    protected static GameObject Trigger(string name, float z)
+    {
+        GameObject t = Box(name, new Vector3(0, 1, z), new Vector3(4, 2, 2));
+        t.GetComponent<BoxCollider>().isTrigger = true;
+        return t;
+    }
+
     /// <summary>The main camera at z -10 facing +z, as the menus and levels have it.</summary>
     protected static GameObject MainCamera()
     {

@@ -4,13 +4,6 @@ using Xunit;
 
 public class TruckTests : GameTest
 {
-    static GameObject Trigger(string name, float z)
-    {
-        GameObject t = Box(name, new Vector3(0, 1, z), new Vector3(4, 2, 2));
-        t.GetComponent<BoxCollider>().isTrigger = true;
-        return t;
-    }
-
     static void Enter(GameObject mover, GameObject target)
     {
         mover.transform.position = target.transform.position;
