@@ -127,7 +127,7 @@ public class Detection4 : MonoBehaviour {
 			rigidbody.isKinematic=true;
 			transform.position=new Vector3(parkingRef0.transform.position.x,transform.position.y,parkingRef0.transform.position.z);
 			transform.rotation = parkingRef0.transform.rotation; 
-			_parked=true;
+			__parked=true;
 			parking0.SetActive(true);
 			parking1.SetActive(true);
 			// The coroutine is started by name, so the delay 3 is passed as an object and the

@@ -1,0 +1,109 @@
+using UnityEngine;
+using Xunit;
+
+public class ExcavatorTests : GameTest
+{
+    static VehicleController Site(int scene)
+    {
+        Level(scene);
+        GameObject camera = GameObject.FindWithTag("MainCamera");
+        camera.AddComponent<AudioListener>().enabled = false;
+        Host.Wire(camera.AddComponent<SmoothFollow>());
+        var site = camera.AddComponent<VehicleController>();
+        (site.excavator1, site.dumper, site.dumper1, site.dumper2) = (Vehicle("Excavator"), Vehicle("Dumper"), Vehicle("Dumper1"), Vehicle("Dumper2"));
+        GameObject[] vehicles = { site.excavator1, site.dumper, site.dumper1, site.dumper2 };
+        for (int i = 0; i < 4; i++) vehicles[i].transform.position = new Vector3(10 * i, 1, 0);
+        site.dumper1.rigidbody.isKinematic = site.dumper2.rigidbody.isKinematic = true;
+        return Host.Wire(site);
+    }
+
+    static bool Driving(GameObject v) => !v.rigidbody.isKinematic && v.GetComponent<CarController>().enabled && v.GetComponent<Rotation>().enabled;
+
+    [Fact]
+    public void JoystickSwingsBodyAndHandsOverOncePickCountIsReached()
+    {
+        VehicleController site = Site(3);
+        var digger = site.excavator1.AddComponent<excavatormovement>();
+        (digger.hcamera, digger.joystick, digger.joyForward, digger.joyReverse) = (Camera.main, Box("joystick", new Vector3(3, -3, 0)), new Sprite(), new Sprite());
+        digger.joystick.AddComponent<SpriteRenderer>();
+        digger.gameObject.AddComponent<Animation>().AddClip(new AnimationClip { length = 6 }, "Take 001");
+        Host.Wire(digger, false);
+        Host.Frame();
+        digger.howManyTimesPick = 2;
+        Host.Click(digger.joystick);
+        Assert.True(digger.animation.IsPlaying("Take 001") && digger.excavatorinsand.activeSelf);
+        Assert.Same(digger.joyReverse, digger.joystick.GetComponent<SpriteRenderer>().sprite);
+        Host.Run(1);
+        Host.Click(digger.joystick);
+        Host.Run(2);
+        Assert.True(digger.sandindumper.activeSelf && !digger.excavatorinsand.activeSelf);
+        Assert.True(digger.excavatorbody.transform.TransformDirection(Vector3.forward).z < 0.9f);
+        Host.Run(3);
+        Assert.True(digger.fillAgainTextMesh.activeSelf && digger.excavatorbody.transform.TransformDirection(Vector3.forward).z > 0.99f);
+        Assert.Same(digger.joyForward, digger.joystick.GetComponent<SpriteRenderer>().sprite);
+        Assert.False(Driving(site.dumper));
+        Host.Click(digger.joystick);
+        Host.Run(6);
+        Assert.True(digger.dumperArrow.activeSelf && !digger.joystick.activeSelf && Driving(site.dumper));
+        Assert.Same(Follow.changeTarget, Follow.target);
+    }
+
+    static SmoothFollow Follow => GameObject.FindWithTag("MainCamera").GetComponent<SmoothFollow>();
+
+    [Fact]
+    public void VehicleControllerKeepsChosenExcavatorAndLetsEachDumperDrive()
+    {
+        PlayerPrefs.SetInt("choice", 1);
+        VehicleController site = Site(3);
+        Host.Frame();
+        Assert.True(!site.exc[0].activeSelf && site.exc[1].activeSelf && !site.exc[2].activeSelf);
+        Assert.True(site.dumper.rigidbody.isKinematic && site.GetComponent<AudioListener>().enabled);
+        site.dumper.GetComponent<CarController>().Pause(true);
+        site.ChangeCar();
+        site.SecondCar();
+        site.finalCar();
+        Assert.True(Driving(site.dumper) && Driving(site.dumper1) && Driving(site.dumper2));
+        Host.SetAxis("Vertical", 1);
+        site.ApplyBreaks(true);
+        Host.Run(1);
+        Assert.Equal(0, site.dumper.transform.position.z);
+        Assert.Equal(10, site.dumper1.transform.position.z, 3);
+    }
+
+    [Fact]
+    public void DumperBaysSnapHandOverOnceAndGreenBayWins()
+    {
+        VehicleController site = Site(3);
+        GameObject dumper = site.dumper;
+        var bays = Host.Wire(dumper.AddComponent<Detection4>(), false);
+        bays.parkingRef1.transform.position = new Vector3(3, 0, 20);
+        bays.parkingRef0.transform.position = new Vector3(3, 0, 40);
+        site.ChangeCar();
+        dumper.transform.position = Trigger("Parking1", 20).transform.position;
+        Host.Frame();
+        Assert.True(dumper.rigidbody.isKinematic && !dumper.GetComponent<Rotation>().enabled && bays.parking.activeSelf);
+        Assert.Equal(new Vector3(3, 1, 20), dumper.transform.position);
+        Host.Run(3);
+        Assert.True(Driving(site.dumper1) && !bays.rod1.activeSelf && bays.rod2.activeSelf);
+        Assert.Same(Follow.changeTarget1, Follow.target);
+        GameObject bay0 = Trigger("Parking0", 40);
+        for (int visit = 0; visit < 2; visit++)
+        {
+            site.dumper2.rigidbody.isKinematic = true;
+            dumper.transform.position = bay0.transform.position;
+            Host.Run(3.1f);
+            Assert.Equal(visit == 0, Driving(site.dumper2));
+            dumper.transform.position = new Vector3(0, 1, 100);
+            Host.Frame();
+        }
+        GameObject cone = Box("cone", new Vector3(0, 1, 60));
+        dumper.transform.position = cone.transform.position;
+        Host.Frames(3);
+        Assert.Single(dumper.audio.oneShots);
+        dumper.transform.position = Trigger("Parking3", 80).transform.position;
+        Host.Frame();
+        Assert.True(TimeController.isGamePaused);
+        Host.Run(3);
+        Assert.True(GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().success.activeSelf);
+    }
+}
