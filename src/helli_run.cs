@@ -42,6 +42,11 @@ public class helli_run : MonoBehaviour
 
 
 
+    void RestTimeScale()
+    {
+        Time.timeScale = 1;
+    }
+
     // Update is called once per frame
     void Update()
     {

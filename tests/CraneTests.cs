@@ -3,7 +3,7 @@ using Xunit;
 
 public class CraneTests : GameTest
 {
-    static SmoothFollow Follow => GameObject.FindWithTag("MainCamera").GetComponent<SmoothFollow>();
+
 
     static CraneButton Crane(int scene)
     {
@@ -37,7 +37,7 @@ public class CraneTests : GameTest
         Assert.True(!button.Wallhide[0].activeSelf && button.HookWall.activeSelf && !button.Gameplay.activeSelf);
         Host.Run(2);
         Assert.True(button.Gameplay.activeSelf && button.craneparking.activeSelf && button.GetComponent<CarController>().enabled);
-        Assert.Equal((Follow.setTar2, arrow.arrowmain), (Follow.target, arrow.arrowTarget));
+        Assert.Equal((Follow().setTar2, arrow.arrowmain), (Follow().target, arrow.arrowTarget));
         Drop(button);
         Assert.True(button.Crane.animation.IsPlaying("Drop") && !button.HookWall.activeSelf && button.WallShow[0].activeSelf);
         Assert.Same(arrow.crne_parkingFirst, arrow.arrowTarget);
@@ -58,7 +58,7 @@ public class CraneTests : GameTest
         for (int i = 0; i < 3; i++) Drop(button);
         Assert.True(button.rigidbody.isKinematic && !button.GetComponent<Rotation>().enabled && !button.CraneArrow.activeSelf);
         Host.Run(5);
-        Assert.Same(Follow.changeTarget, Follow.target);
+        Assert.Same(Follow().changeTarget, Follow().target);
         Assert.True(button.controls[2].activeSelf && !truck.rigidbody.isKinematic && !trailer.rigidbody.isKinematic && trailer.GetComponent<CarController>().enabled);
         Assert.Same(button.CraneArrow.GetComponent<TargetPod>().truckparking, button.CraneArrow.GetComponent<TargetPod>().arrowTarget);
     }
@@ -77,7 +77,7 @@ public class CraneTests : GameTest
         Host.Frame();
         Assert.Equal(new Vector3(4, 1, 20), crane.transform.position);
         Assert.True(!spot.activeSelf && crane.rigidbody.isKinematic && !crane.GetComponent<Rotation>().enabled && parking.Craneplayer.activeSelf);
-        Assert.Same(Follow.setTar, Follow.target);
+        Assert.Same(Follow().setTar, Follow().target);
         parking.Craneplayer.SetActive(false);
         spot.SetActive(true);
         crane.transform.position = spot.transform.position;

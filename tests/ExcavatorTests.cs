@@ -45,10 +45,10 @@ public class ExcavatorTests : GameTest
         Host.Click(digger.joystick);
         Host.Run(6);
         Assert.True(digger.dumperArrow.activeSelf && !digger.joystick.activeSelf && Driving(site.dumper));
-        Assert.Same(Follow.changeTarget, Follow.target);
+        Assert.Same(Follow().changeTarget, Follow().target);
     }
 
-    static SmoothFollow Follow => GameObject.FindWithTag("MainCamera").GetComponent<SmoothFollow>();
+
 
     [Fact]
     public void VehicleControllerKeepsChosenExcavatorAndLetsEachDumperDrive()
@@ -85,7 +85,7 @@ public class ExcavatorTests : GameTest
         Assert.Equal(new Vector3(3, 1, 20), dumper.transform.position);
         Host.Run(3);
         Assert.True(Driving(site.dumper1) && !bays.rod1.activeSelf && bays.rod2.activeSelf);
-        Assert.Same(Follow.changeTarget1, Follow.target);
+        Assert.Same(Follow().changeTarget1, Follow().target);
         GameObject bay0 = Trigger("Parking0", 40);
         for (int visit = 0; visit < 2; visit++)
         {

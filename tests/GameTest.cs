@@ -32,6 +32,22 @@ public abstract class GameTest
         return t;
     }
 
+    /// <summary>Adds a script that the level switches on later.</summary>
+    protected static T Idle<T>(GameObject g) where T : Behaviour
+    {
+        g.SetActive(true);
+        var c = g.AddComponent<T>();
+        c.enabled = false;
+        return c;
+    }
+
+    /// <summary>The main camera's follow script, added (with the camera) on first use.</summary>
+    protected static SmoothFollow Follow()
+    {
+        GameObject camera = GameObject.FindWithTag("MainCamera") ?? MainCamera();
+        return camera.GetComponent<SmoothFollow>() ?? Host.Wire(camera.AddComponent<SmoothFollow>());
+    }
+
     /// <summary>The main camera at z -10 facing +z, as the menus and levels have it.</summary>
     protected static GameObject MainCamera()
     {

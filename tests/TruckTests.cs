@@ -10,14 +10,6 @@ public class TruckTests : GameTest
         Host.Frame();
     }
 
-    static T Idle<T>(GameObject g) where T : Behaviour
-    {
-        g.SetActive(true);
-        var c = g.AddComponent<T>();
-        c.enabled = false;
-        return c;
-    }
-
     static GameObject Trailer()
     {
         GameObject trailer = Vehicle("Trailer", "truck_back");
