@@ -76,34 +76,41 @@ public class ExcavatorTests : GameTest
         VehicleController site = Site(3);
         GameObject dumper = site.dumper;
         var bays = Host.Wire(dumper.AddComponent<Detection4>(), false);
-        bays.parkingRef1.transform.position = new Vector3(3, 0, 20);
-        bays.parkingRef0.transform.position = new Vector3(3, 0, 40);
+        (bays.parkingRef1.transform.position, bays.parkingRef0.transform.position) = (new Vector3(3, 0, 20), new Vector3(3, 0, 40));
         site.ChangeCar();
-        dumper.transform.position = Trigger("Parking1", 20).transform.position;
-        Host.Frame();
+        Enter(dumper, Trigger("Parking1", 20));
         Assert.True(dumper.rigidbody.isKinematic && !dumper.GetComponent<Rotation>().enabled && bays.parking.activeSelf);
         Assert.Equal(new Vector3(3, 1, 20), dumper.transform.position);
         Host.Run(3);
         Assert.True(Driving(site.dumper1) && !bays.rod1.activeSelf && bays.rod2.activeSelf);
         Assert.Same(Follow().changeTarget1, Follow().target);
         GameObject bay0 = Trigger("Parking0", 40);
-        for (int visit = 0; visit < 2; visit++)
+        foreach (bool handsOver in new[] { true, false })
         {
             site.dumper2.rigidbody.isKinematic = true;
-            dumper.transform.position = bay0.transform.position;
+            Enter(dumper, bay0);
             Host.Run(3.1f);
-            Assert.Equal(visit == 0, Driving(site.dumper2));
-            dumper.transform.position = new Vector3(0, 1, 100);
-            Host.Frame();
+            Assert.Equal(handsOver, Driving(site.dumper2));
+            Enter(dumper, Trigger("away", 100));
         }
-        GameObject cone = Box("cone", new Vector3(0, 1, 60));
-        dumper.transform.position = cone.transform.position;
-        Host.Frames(3);
-        Assert.Single(dumper.audio.oneShots);
-        dumper.transform.position = Trigger("Parking3", 80).transform.position;
-        Host.Frame();
-        Assert.True(TimeController.isGamePaused);
+        Enter(dumper, Trigger("Parking3", 80));
         Host.Run(3);
-        Assert.True(GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().success.activeSelf);
+        Assert.True(TimeController.isGamePaused && Camera.main.GetComponent<GameDialogs>().success.activeSelf);
+    }
+
+    [Fact]
+    public void CrashSoundPlaysOncePerContactAndNeverOnGround()
+    {
+        GameObject dumper = Site(3).dumper;
+        Host.Wire(dumper.AddComponent<Detection4>(), false);
+        GameObject ground = Box("ground", new Vector3(0, 1, 40)), cone = Box("cone", new Vector3(0, 1, 60));
+        ground.tag = "ground";
+        for (int i = 0; i < 2; i++)
+        {
+            Enter(dumper, ground);
+            Enter(dumper, cone);
+            Host.Frames(3);
+        }
+        Assert.Equal(2, dumper.audio.oneShots.Count);
     }
 }

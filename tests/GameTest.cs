@@ -32,6 +32,13 @@ public abstract class GameTest
         return t;
     }
 
+    /// <summary>Moves the mover onto the target for one frame, so the physics step meets them.</summary>
+    protected static void Enter(GameObject mover, GameObject target)
+    {
+        mover.transform.position = target.transform.position;
+        Host.Frame();
+    }
+
     /// <summary>Adds a script that the level switches on later.</summary>
     protected static T Idle<T>(GameObject g) where T : Behaviour
     {

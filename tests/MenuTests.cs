@@ -38,12 +38,10 @@ public class MenuTests : GameTest
         Assert.Equal(Color.gray, exit.GetComponent<SpriteRenderer>().color);
         Host.Run(0.2f);
         Assert.Equal(Color.white, exit.GetComponent<SpriteRenderer>().color);
-        Host.Click(GameObject.Find("dialogexit/no"));
-        Assert.True(!GameObject.Find("dialogexit") && exit.activeSelf && GameObject.Find("play"));
-        Host.Click(GameObject.Find("exit"));
         Host.Click(GameObject.Find("dialogexit/yes"));
         Assert.True(Host.QuitCalled);
-        Host.Click(GameObject.Find("no"));
+        Host.Click(GameObject.Find("dialogexit/no"));
+        Assert.True(!GameObject.Find("dialogexit") && exit.activeSelf && GameObject.Find("play"));
         Host.Click(GameObject.Find("play"));
         Assert.Equal(1, Application.loadedLevel);
         Host.Load(0);

@@ -4,12 +4,6 @@ using Xunit;
 
 public class TruckTests : GameTest
 {
-    static void Enter(GameObject mover, GameObject target)
-    {
-        mover.transform.position = target.transform.position;
-        Host.Frame();
-    }
-
     static GameObject Trailer()
     {
         GameObject trailer = Vehicle("Trailer", "truck_back");
@@ -129,14 +123,19 @@ public class TruckTests : GameTest
         Assert.True(!d.fuel_filled.activeSelf && !d.fuel_filled.transform.GetChild(0).gameObject.activeSelf && d.success.activeSelf);
     }
 
-    [Fact]
-    public void StartPointsRunAiCarsAndCrashesCostLivesUntilFailed()
+    static Detection2 Traffic(GameObject truck)
     {
-        GameDialogs d = Level(6);
-        GameObject truck = Vehicle("Truck");
         var traffic = truck.AddComponent<Detection2>();
         traffic.lifeCount = 3;
-        Host.Wire(traffic);
+        return Host.Wire(traffic);
+    }
+
+    [Fact]
+    public void StartPointsRunEachAiCarOnce()
+    {
+        Level(6);
+        GameObject truck = Vehicle("Truck");
+        Detection2 traffic = Traffic(truck);
         Behaviour[] movers = { Idle<hoMove>(traffic.cars1), Idle<hoMove>(traffic.car2), Idle<hoMove>(traffic.car3), Idle<TweenPosition>(traffic.car4),
             Idle<TweenPosition>(traffic.car9), Idle<hoMove>(traffic.car6), Idle<TweenPosition>(traffic.car13) };
         for (int i = 0; i < 7; i++)
@@ -144,6 +143,14 @@ public class TruckTests : GameTest
             Enter(truck, Trigger("start" + (i + 1), 10 * (i + 1)));
             Assert.True(movers[i].enabled && !GameObject.Find("start" + (i + 1)));
         }
+    }
+
+    [Fact]
+    public void CrashesCostLivesCarHitsPauseTheCarAndTheLastLifeFails()
+    {
+        GameDialogs d = Level(6);
+        GameObject truck = Vehicle("Truck");
+        Detection2 traffic = Traffic(truck);
         GameObject ground = Box("ground", new Vector3(0, -20, 0), new Vector3(50, 1, 50));
         ground.tag = "ground";
         Enter(truck, ground);
