@@ -37,7 +37,6 @@ namespace UnityEngine
     {
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
         internal Collision(Collider collider) { this.collider = collider; }
     }
 
