@@ -101,8 +101,11 @@ public class ExcavatorTests : GameTest
     [Fact]
     public void CrashSoundPlaysOncePerContactAndNeverOnGround()
     {
-        GameObject dumper = Site(3).dumper;
+        VehicleController site = Site(3);
+        GameObject dumper = site.dumper;
         Host.Wire(dumper.AddComponent<Detection4>(), false);
+        Host.Frame();
+        site.ChangeCar();
         GameObject ground = Box("ground", new Vector3(0, 1, 40)), cone = Box("cone", new Vector3(0, 1, 60));
         ground.tag = "ground";
         for (int i = 0; i < 2; i++)

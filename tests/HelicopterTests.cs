@@ -100,10 +100,12 @@ public class HelicopterTests : GameTest
         Host.Run(4.1f);
         Assert.True(heli.laddder.activeSelf && heli.user_btn.activeSelf);
         Assert.Same(Follow().lastTarget, Follow().target);
-        heli.rigidbody.isKinematic = false;
         GameObject ground = Box("ground", new Vector3(0, -10, 0), new Vector3(50, 1, 50));
         ground.tag = "ground";
         heli.transform.position = ground.transform.position;
+        Host.Run(3f);
+        Assert.False(dialogs.failed.activeSelf || heli.audio.oneShots.Count > 0);
+        heli.rigidbody.isKinematic = false;
         Host.Run(2.6f);
         Assert.False(dialogs.failed.activeSelf);
         Assert.Single(heli.audio.oneShots);

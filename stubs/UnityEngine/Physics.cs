@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): plain physics. A BoxCollider is an axis-aligned
-// box scaled by its object's localScale; raycasts find the nearest one, and overlaps between boxes
-// of which one object has a Rigidbody send the trigger and collision messages. No gravity.
+// box scaled by its object's localScale; raycasts find the nearest one. Overlaps send trigger messages
+// when one object has a Rigidbody, collision messages when one has a non-kinematic one. No gravity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -84,6 +84,8 @@ namespace UnityEngine
             return aMin.x < bMax.x && bMin.x < aMax.x && aMin.y < bMax.y && bMin.y < aMax.y && aMin.z < bMax.z && bMin.z < aMax.z;
         }
 
+        static bool Moving(BoxCollider c) => c.rigidbody && !c.rigidbody.isKinematic;
+
         internal static void Reset() => touching.Clear();
 
         // One physics step: Enter for pairs that start to overlap, Exit for pairs that part while
@@ -96,7 +98,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     BoxCollider a = boxes[i], b = boxes[j];
-                    if (a.gameObject != b.gameObject && (a.rigidbody || b.rigidbody) && Overlap(a, b)) now.Add((a, b));
+                    if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger ? a.rigidbody || b.rigidbody : Moving(a) || Moving(b)) && Overlap(a, b)) now.Add((a, b));
                 }
             foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToList()) Contact(a, b, "Enter");
             foreach (var (a, b) in touching.Where(p => !now.Contains(p)).ToList())
