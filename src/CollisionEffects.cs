@@ -12,7 +12,7 @@ public class CollisionEffects : MonoBehaviour {
 	void Start () {
 		// The saved bus number indexes playerBuses directly, so it must be below the array length
 		// or Start throws.
-		player=playerBuses[PlayerPrefs.GetInt("BusNo")];
+		player=playerBuses[PlayerPrefs.GetInt("truckNo")];
 		x=0;
 
 	}

@@ -190,7 +190,7 @@ public class TruckTests : GameTest
     [Fact]
     public void DamageEffectsFollowFrontBackSideHitsThenHoldFinalState()
     {
-        PlayerPrefs.SetInt("BusNo", 1);
+        PlayerPrefs.SetInt("truckNo", 1);
         GameObject bus = Nest("bus1", 5), body = Nest("body", 9);
         GameObject sensor = Box("sensor", Vector3.zero);
         sensor.transform.SetParent(body.transform);
