@@ -10,10 +10,10 @@ public class stop : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Runs every frame while civilians is inactive, so a new Delay coroutine starts each
-		// frame.
+		// Starts Delay once civilians is inactive, then switches itself off (Delay runs on).
 		if(!civilians.activeSelf){
 			StartCoroutine("Delay");
+			enabled = false;
 		}
 	}
 	IEnumerator Delay(){

@@ -185,6 +185,8 @@ public class HelicopterTests : GameTest
         Host.Run(0.2f);
         Assert.True(!player.activeSelf);
         Assert.Same(follow.target5Target, follow.target);
+        Host.Run(1);
+        Assert.DoesNotContain(Host.Logs, line => line.StartsWith("Error"));
     }
 
     [Fact]
