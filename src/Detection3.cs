@@ -105,6 +105,7 @@ public class Detection3 : MonoBehaviour {
 			Debug.Log ("Hellicopter Hit");
 
 			audio.PlayOneShot(failSound1);
+			StopCoroutine("delay5");
 			StartCoroutine("delay5");
 		}
 	}

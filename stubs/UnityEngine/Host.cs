@@ -17,7 +17,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator steps;
-            public string invoke;
+            public string invoke, name;
             public double wakeAt;
             public int frame;
         }
@@ -192,12 +192,16 @@ namespace UnityEngine
                 if (child.gameObject.activeInHierarchy) Wake(child.gameObject);
         }
 
-        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator steps)
+        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator steps, string name = null)
         {
-            var r = new Routine { owner = owner, steps = steps };
+            var r = new Routine { owner = owner, steps = steps, name = name };
             if (Step(r)) routines.Add(r);
             return new Coroutine();
         }
+
+        // Stops the owner's coroutines started by this name (Unity's StopCoroutine(string)).
+        internal static void StopRoutines(MonoBehaviour owner, string name) =>
+            routines.RemoveAll(r => r.owner == owner && r.invoke == null && r.name == name);
 
         static bool Step(Routine r)
         {

@@ -145,8 +145,10 @@ namespace UnityEngine
         {
             var method = Host.Method(GetType(), methodName);
             object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
-            return StartCoroutine((IEnumerator)method.Invoke(this, args));
+            return Host.StartRoutine(this, (IEnumerator)method.Invoke(this, args), methodName);
         }
+
+        public void StopCoroutine(string methodName) => Host.StopRoutines(this, methodName);
 
         public void Invoke(string methodName, float time) => Host.InvokeLater(this, methodName, time);
     }
