@@ -201,7 +201,7 @@ namespace UnityEngine
 
         // Stops the owner's coroutines started by this name (Unity's StopCoroutine(string)).
         internal static void StopRoutines(MonoBehaviour owner, string name) =>
-            routines.RemoveAll(r => r.owner == owner && r.invoke == null && r.name == name);
+            routines.RemoveAll(r => r.owner == owner && r.name == name);
 
         static bool Step(Routine r)
         {
