@@ -33,7 +33,7 @@ public	Camera cam;
 		i=-1;
 		j=-1;
 		levelSelected= PlayerPrefs.GetInt ("LevelNo");
-		smoothFollowScript = (SmoothFollow)this.transform.gameObject.GetComponent("SmoothFollow");
+		smoothFollowScript = GetComponent<SmoothFollow>();
 	}
 	
 	// Update is called once per frame

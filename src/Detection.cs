@@ -186,7 +186,7 @@ public class Detection : MonoBehaviour {
 						if (col.collider.name == "petrol_signal" && !park41) {
 								Debug.Log ("petrol_signal");
 								col.collider.gameObject.SetActive (false);
-								transform.transform.rigidbody.isKinematic = true;
+								transform.rigidbody.isKinematic = true;
 								GameObject.FindWithTag ("truck").GetComponent<Rotation> ().enabled = false;
 								GuiObjects.SetActive (false);
 				
@@ -209,7 +209,7 @@ public class Detection : MonoBehaviour {
 		yield return new WaitForSeconds (6);
 		alert.SetActive (false);
 				health1.SetActive(true);
-				transform.transform.rigidbody.isKinematic = false;
+				transform.rigidbody.isKinematic = false;
 				GameObject.FindWithTag ("truck").GetComponent<Rotation> ().enabled = true;
 				GuiObjects.SetActive (true);
 				arrow_truck.GetComponent<TargetPod>().back_station();

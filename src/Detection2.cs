@@ -24,7 +24,7 @@ public class Detection2 : MonoBehaviour {
 	void  Start()
 	{
 		cam = GameObject.FindWithTag("MainCamera").camera;
-		crash =Resources.Load("CRASH")as AudioClip;
+		crash =Resources.Load<AudioClip>("CRASH");
 	}
 	
 	void  Update (){
@@ -46,11 +46,11 @@ public class Detection2 : MonoBehaviour {
 				jalnotraLife[lifeCount - 1].SetActive(false);
 				// Looks the car up again by name, so two cars sharing a name would pause the first
 				// one found.
-				GameObject.Find(col.collider.name.ToString()).GetComponent<hoMove>().Pause();
+				GameObject.Find(col.collider.name).GetComponent<hoMove>().Pause();
 				if(Application.loadedLevel !=4 && (col.collider.name == "car1")){
-				GameObject.Find(col.collider.name.ToString()).GetComponent<TweenPosition>().enabled = false;}
+				GameObject.Find(col.collider.name).GetComponent<TweenPosition>().enabled = false;}
 				if(col.collider.name == "car4" || col.collider.name == "car9" || col.collider.name == "car13"){
-					GameObject.Find(col.collider.name.ToString()).GetComponent<TweenPosition>().enabled = false;
+					GameObject.Find(col.collider.name).GetComponent<TweenPosition>().enabled = false;
 				}
 				i++;
 			}

@@ -143,24 +143,24 @@ public class Detection3 : MonoBehaviour {
 
 			// Stops the rotors of the helicopter matching truckNo and hides its arrow.
 			if(id == 0){
-				civilain.GetComponent<stop_aniamtion>().front_helli1.GetComponent<Hellicopter_Rotation>().enabled = false;
-				civilain.GetComponent<stop_aniamtion>().back_helli1.GetComponent<helliCopter_Rotation2>().enabled = false;
+				civilain.front_helli1.GetComponent<Hellicopter_Rotation>().enabled = false;
+				civilain.back_helli1.GetComponent<helliCopter_Rotation2>().enabled = false;
 				if(Application.loadedLevel == 5 || Application.loadedLevel == 6){
 					arrows[0].SetActive(false);
 				}
 
 			}
 			if(id == 1){
-				civilain.GetComponent<stop_aniamtion>().front_helli2.GetComponent<Hellicopter_Rotation>().enabled = false;
-				civilain.GetComponent<stop_aniamtion>().back_helli2.GetComponent<helliCopter_Rotation2>().enabled = false;
+				civilain.front_helli2.GetComponent<Hellicopter_Rotation>().enabled = false;
+				civilain.back_helli2.GetComponent<helliCopter_Rotation2>().enabled = false;
 				if(Application.loadedLevel == 5 || Application.loadedLevel == 6){
 					arrows[1].SetActive(false);
 				}
 				
 			}
 			if(id == 2){
-				civilain.GetComponent<stop_aniamtion>().front_helli3.GetComponent<Hellicopter_Rotation>().enabled = false;
-				civilain.GetComponent<stop_aniamtion>().back_helli3.GetComponent<helliCopter_Rotation2>().enabled = false;
+				civilain.front_helli3.GetComponent<Hellicopter_Rotation>().enabled = false;
+				civilain.back_helli3.GetComponent<helliCopter_Rotation2>().enabled = false;
 				if(Application.loadedLevel == 5 || Application.loadedLevel == 6){
 					arrows[2].SetActive(false);
 				}
@@ -211,7 +211,7 @@ public class Detection3 : MonoBehaviour {
 	/// </summary>
 	public void OnPress(){
 
-		horn_sound.GetComponent<AudioSource>().enabled = true;
+		horn_sound.enabled = true;
 		GameObject.FindWithTag ("MainCamera").GetComponent<AudioSource> ().enabled = false;
 		GameObject.FindWithTag("MainCamera").SendMessageUpwards("truckFront");
 		civilian.GetComponent<TweenPosition> ().enabled = true;
@@ -228,7 +228,7 @@ public class Detection3 : MonoBehaviour {
 	/// </summary>
 	public void end_tween(){
 		horn.SetActive (false);
-		horn_sound.GetComponent<AudioSource>().enabled = false;
+		horn_sound.enabled = false;
 		if (Application.loadedLevel == 7) {
 						civilian.GetComponent<Animation> ().enabled = false;
 						civilain.GetComponent<Animation> ().Stop ("walk");
@@ -253,7 +253,7 @@ public class Detection3 : MonoBehaviour {
    /// 4.2 seconds lets the earning display show before the success dialog.
    /// </summary>
    IEnumerator ANIMATION(){
-		civilain.GetComponent<stop_aniamtion>().earning.SetActive(true);
+		civilain.earning.SetActive(true);
 		yield return new WaitForSeconds(4.2f);
 		cam.GetComponent<GameDialogs>().Dia_Success();
 	}

@@ -28,7 +28,7 @@ public class Rotation : MonoBehaviour {
     bool isClockwise;
     bool isPaused;
 
-    int Platform;
+    RuntimePlatform Platform;
 
     RaycastHit hit;
     RaycastHit hit2;
@@ -42,20 +42,20 @@ public class Rotation : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        texture_steering = (Texture2D)Resources.Load("steering", typeof(Texture2D));
+        texture_steering = Resources.Load<Texture2D>("steering");
         // Utils maps the 800x480 layout to the real screen; on a 1600x960 screen 280 becomes 560
         // and 315 becomes 630.
         sty = Utils.getY(315f);
         stx = Utils.getX(280f);
         flag = false;
-        carScript = ((CarController)transform.GetComponent("CarController"));
+        carScript = GetComponent<CarController>();
         // The height is also scaled with getX, so the wheel keeps the texture's proportions on any
         // screen shape.
         steeringRect = new Rect(stx, sty, Utils.getX(texture_steering.width+5), Utils.getX(texture_steering.height+5));
         // Touch area for grabbing the wheel: it starts at x 0, begins 30 px above the wheel and is
         // larger than the drawn texture.
         steeringRect2 = new Rect(0, sty-30, Utils.getX(texture_steering.width+6), Utils.getY(texture_steering.height+100));
-        Platform = (int)Application.platform;
+        Platform = Application.platform;
     }
 
     // Update is called once per frame
@@ -68,9 +68,9 @@ public class Rotation : MonoBehaviour {
             int touchCount = Input.touchCount;
 
 
-            // Platforms 0 and 7 take keyboard axis and mouse input; every other platform takes
-            // touches.
-            if (Platform == 0 || Platform == 7)
+            // The OS X and Windows editors take keyboard axis and mouse input; every other
+            // platform takes touches.
+            if (Platform == RuntimePlatform.OSXEditor || Platform == RuntimePlatform.WindowsEditor)
             {
                 if (Input.GetAxis("Horizontal") > 0)
                 {
@@ -267,7 +267,7 @@ public class Rotation : MonoBehaviour {
 
         float xDiff = p2.x - p1.x;
         float yDiff = p2.y - p1.y;
-        return Mathf.Atan2(yDiff, xDiff) * (180 / Mathf.PI);
+        return Mathf.Atan2(yDiff, xDiff) * Mathf.Rad2Deg;
 
     }
 
@@ -286,7 +286,7 @@ public class Rotation : MonoBehaviour {
 
             GUI.color = new Color32(255, 255, 255, 150);
             GUI.depth = 2;
-            GUI.color = new Color32(255, 255, 255, 255);
+            GUI.color = Color.white;
             // Rotates the GUI matrix for the draws that follow; the pivot uses top-down GUI
             // coordinates, hence sty + height / 2.
             GUIUtility.RotateAroundPivot(total, new Vector2(stx + steeringRect.width / 2, sty + steeringRect.height / 2));

@@ -60,21 +60,21 @@ public class stop_aniamtion : MonoBehaviour {
 			// component.
 			GetComponent<Animation>().Play(idle.name);	
 			if(id == 0){
-				heli_copter.GetComponent<Detection3>().d=false;
+				heli_copter.d=false;
 				GameObject.FindWithTag("MainCamera").SendMessageUpwards("target5");
 				GameObject.FindWithTag("Player").GetComponent<SkinnedMeshRenderer>().enabled=false;
 				user_btn.SetActive(false);
 				StartCoroutine("Delay");
 			}
 			else if(id==1){
-				heli_copter2.GetComponent<Detection3>().one=false;
+				heli_copter2.one=false;
 				GameObject.FindWithTag("MainCamera").SendMessageUpwards("target5");
 				GameObject.FindWithTag("Player").GetComponent<SkinnedMeshRenderer>().enabled=false;
 				user_btn.SetActive(false);
 				StartCoroutine("Delay");
 			}
 			else if(id==2){
-				heli_copter3.GetComponent<Detection3>().two = false;
+				heli_copter3.two = false;
 				GameObject.FindWithTag("MainCamera").SendMessageUpwards("target5");
 				GameObject.FindWithTag("Player").GetComponent<SkinnedMeshRenderer>().enabled=false;
 				user_btn.SetActive(false);

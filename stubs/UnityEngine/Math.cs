@@ -63,8 +63,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = MathF.PI;
-        public const float Deg2Rad = PI / 180f;
+        public const float Deg2Rad = MathF.PI / 180f;
+        public const float Rad2Deg = 180f / MathF.PI;
         public static float Abs(float f) => MathF.Abs(f);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;

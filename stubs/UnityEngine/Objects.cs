@@ -60,7 +60,6 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 
         public T[] GetComponentsInChildren<T>()
         {
@@ -111,7 +110,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
         public void SendMessageUpwards(string methodName, object value = null) => gameObject.SendMessageUpwards(methodName, value);

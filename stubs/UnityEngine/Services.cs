@@ -88,7 +88,7 @@ namespace UnityEngine
     {
         // Finds Resources/<path>.* beside the assembly: .png gives a Texture2D (or a Sprite when
         // one is asked for), .wav an AudioClip; anything missing gives null, as in Unity.
-        public static Object Load(string path, Type type)
+        static Object Load(string path, Type type)
         {
             string full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             string dir = Path.GetDirectoryName(full);
@@ -109,7 +109,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
     }
 
