@@ -99,10 +99,10 @@ public class GameDialogs : MonoBehaviour {
 		int cash=PlayerPrefs.GetInt("Cash");
 		// This is a cash floor, not a reward. At scene 5 the floor is (5-2)*1000 = 3000, and Cash
 		// is raised only if below it.
-		int cash1=(Application.loadedLevel-2)*1000;
+		int cashFloor=(Application.loadedLevel-2)*1000;
 		
-		if(cash < cash1) {
-			PlayerPrefs.SetInt("Cash",(Application.loadedLevel-2)*1000);
+		if(cash < cashFloor) {
+			PlayerPrefs.SetInt("Cash",cashFloor);
 		}
 
 		Debug.Log(PlayerPrefs.GetInt("PocketMoney"));

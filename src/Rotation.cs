@@ -65,7 +65,6 @@ public class Rotation : MonoBehaviour {
      
         if (!isPaused)
         {
-            int touchCount = Input.touchCount;
 
 
             // The OS X and Windows editors take keyboard axis and mouse input; every other
@@ -105,7 +104,7 @@ public class Rotation : MonoBehaviour {
             else
             {
                 // With no touches at all the wheel is released, so it springs back.
-                if (touchCount == 0)
+                if (Input.touchCount == 0)
                 {
                     OnUp();
                 }

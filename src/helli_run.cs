@@ -23,8 +23,7 @@ public class helli_run : MonoBehaviour
             // the Y axis of the second are bound to it.
             if (i == PlayerPrefs.GetInt("truckNo"))
             {
-                GameObject g = selected_player[i];
-                g.SetActive(true);
+                selected_player[i].SetActive(true);
                 playerJoyStick.XAxisTransform = selected_player[i].transform;
                 playerJoyStick.YAxisTransform = playerJoyStick.XAxisTransform;
                 playerJoyStick2.YAxisTransform = selected_player[i].transform;
