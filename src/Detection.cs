@@ -232,8 +232,8 @@ public class Detection : MonoBehaviour {
 		{
 			green_signal2[i].SetActive(true);
 		}
-		// Green lights stay on for 5 seconds, then st0p1 turns them off.
-		StartCoroutine("st0p1");
+		// Green lights stay on for 5 seconds, then stop1 turns them off.
+		StartCoroutine("stop1");
 		TimeController.isGamePaused = false;
 		
 	}
@@ -251,9 +251,9 @@ public class Detection : MonoBehaviour {
 		{
 			new_green2[i].SetActive(true);
 		}
-		// st0p2 also removes TRAFFIC6/7, so that cross traffic disappears 5 seconds after the
+		// stop2 also removes TRAFFIC6/7, so that cross traffic disappears 5 seconds after the
 		// light turns green.
-		StartCoroutine("st0p2");
+		StartCoroutine("stop2");
 		TimeController.isGamePaused = false;
 		
 	}
@@ -268,7 +268,7 @@ public class Detection : MonoBehaviour {
 			signal[i].SetActive(false);
 		}
 		green_signal.SetActive(true);
-		StartCoroutine("st0p");
+		StartCoroutine("stop");
 		TimeController.isGamePaused = false;
 
 	}
@@ -285,12 +285,12 @@ public class Detection : MonoBehaviour {
 		
 	}
 
-	IEnumerator st0p(){
+	IEnumerator stop(){
 		yield return new WaitForSeconds (5);
 		green_signal.SetActive (false);
 		}
 	
-	IEnumerator st0p1(){
+	IEnumerator stop1(){
 		yield return new WaitForSeconds (5);
 		for(int i=0;i<=green_signal2.Length-1;i++)
 		{
@@ -300,7 +300,7 @@ public class Detection : MonoBehaviour {
 	/// <summary>
 	/// Runs 5 seconds after release; hides the green lights and the scene's cross-traffic cars.
 	/// </summary>
-	IEnumerator st0p2(){
+	IEnumerator stop2(){
 		yield return new WaitForSeconds (5);
 		for(int i = 0;i<=new_green2.Length-1;i++)
 		{

@@ -21,8 +21,8 @@ public class Detection4 : MonoBehaviour {
 	public  GameObject rod2;
 
 	bool parked;
-	bool _parked;
-	bool __parked;
+	bool parked1;
+	bool parked0;
 	Camera cam;
 
 	private int life=150;
@@ -119,7 +119,7 @@ public class Detection4 : MonoBehaviour {
 
 		Debug.Log(col.collider.name);
 
-		if(col.collider.name=="Parking0"&& !__parked)
+		if(col.collider.name=="Parking0"&& !parked0)
 		{
 
 			// Kinematic stops physics from moving the vehicle off the snapped pose. Only x and z
@@ -127,7 +127,7 @@ public class Detection4 : MonoBehaviour {
 			rigidbody.isKinematic=true;
 			transform.position=new Vector3(parkingRef0.transform.position.x,transform.position.y,parkingRef0.transform.position.z);
 			transform.rotation = parkingRef0.transform.rotation; 
-			__parked=true;
+			parked0=true;
 			parking0.SetActive(true);
 			parking1.SetActive(true);
 			// The coroutine is started by name, so the delay 3 is passed as an object and the
@@ -135,11 +135,11 @@ public class Detection4 : MonoBehaviour {
 			StartCoroutine ("Delay0", 3);
 		}
 
-		if (col.collider.name == "Parking1" && !_parked) {
+		if (col.collider.name == "Parking1" && !parked1) {
 						rigidbody.isKinematic = true;
 						transform.position=new Vector3(parkingRef1.transform.position.x,transform.position.y,parkingRef1.transform.position.z);
 						transform.rotation = parkingRef1.transform.rotation; 
-						_parked = true;
+						parked1 = true;
 						parking1.SetActive(true);
 						parking.SetActive(true);
 						StartCoroutine ("Delay1", 3);

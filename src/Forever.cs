@@ -7,16 +7,16 @@ public class Forever : MonoBehaviour {
 	/// The first instance survives scene loads, and any later copy destroys itself, so only one
 	/// exists.
 	/// </summary>
-	public static Forever newf;
+	public static Forever instance;
 
 	void Awake()
 	{
 
-		if (newf) 
+		if (instance) 
 			Destroy(gameObject);
 		else
 		{
-			newf=this;
+			instance=this;
 			DontDestroyOnLoad(transform.gameObject);
 		}
 

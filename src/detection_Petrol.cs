@@ -38,7 +38,7 @@ public class detection_Petrol : MonoBehaviour
             GameObject.FindWithTag("truck").GetComponent<Rotation>().enabled = false;
             controls.SetActive(false);
             // The alert is hidden after 6 seconds of scaled time.
-            StartCoroutine("dalay");
+            StartCoroutine("delay");
             check = true;
 
           
@@ -47,7 +47,7 @@ public class detection_Petrol : MonoBehaviour
 
     }
 
-    IEnumerator dalay()
+    IEnumerator delay()
     {
         yield return new WaitForSeconds(6.0f);
         alert.SetActive(false);

@@ -15,7 +15,7 @@ public class helli_run : MonoBehaviour
 
 
         // Invoke runs on scaled time, so with timeScale 0 the call waits until time resumes.
-        Invoke("RestTimeScale", 2);
+        Invoke("ResetTimeScale", 2);
         for (int i = 0; i < selected_player.Length; i++)
         {
 
@@ -41,7 +41,7 @@ public class helli_run : MonoBehaviour
 
 
 
-    void RestTimeScale()
+    void ResetTimeScale()
     {
         Time.timeScale = 1;
     }

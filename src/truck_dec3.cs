@@ -68,7 +68,7 @@ public class truck_dec3 : MonoBehaviour {
 			}
 
 			
-			StartCoroutine("dalay");
+			StartCoroutine("delay");
 			cc = true;
 
 
@@ -77,7 +77,7 @@ public class truck_dec3 : MonoBehaviour {
 		}
 		
 	}
-	IEnumerator dalay()
+	IEnumerator delay()
 	{
 		sale.SetActive (true);
 

@@ -86,7 +86,7 @@ public class truck_detection : MonoBehaviour
 				controls[a].SetActive(false);
 			}
 			
-			StartCoroutine("dalay");
+			StartCoroutine("delay");
 			p = true;
 			
 			
@@ -94,7 +94,7 @@ public class truck_detection : MonoBehaviour
 		}
 		
 	}
-	IEnumerator dalay()
+	IEnumerator delay()
 	{
 		// The alert is shown and hidden only in scenes 4 and 5; fuel and health always appear
 		// after 5.02 seconds.

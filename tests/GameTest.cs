@@ -13,7 +13,7 @@ public abstract class GameTest
         TimeController.isTimeOver = false;
         Rotation.stopsteer = true;
         mainmenu.isBackToMainMenu = false;
-        Forever.newf = null;
+        Forever.instance = null;
     }
 
     protected static GameObject Box(string name, Vector3 position, Vector3 size = default)

@@ -39,7 +39,7 @@ public class SmallPartsTests : GameTest
         Host.Frame();
         Assert.Equal("Next", Application.loadedLevelName);
         Assert.True(made[0] && !made[1]);
-        Assert.Same(made[0].GetComponent<Forever>(), Forever.newf);
+        Assert.Same(made[0].GetComponent<Forever>(), Forever.instance);
     }
 
     [Fact]
