@@ -7,13 +7,13 @@ public class CollisionEffects : MonoBehaviour {
 	
 	public GameObject[] playerBuses;
 	GameObject player;
-	int x;
+	int hits;
 	// Use this for initialization
 	void Start () {
 		// The saved bus number indexes playerBuses directly, so it must be below the array length
 		// or Start throws.
 		player=playerBuses[PlayerPrefs.GetInt("truckNo")];
-		x=0;
+		hits=0;
 
 	}
 	
@@ -23,11 +23,11 @@ public class CollisionEffects : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs on every exit, whatever the tag, so once x reaches 3 any collider leaving resets the
-	/// effects to the end state.
+	/// Runs on every exit, whatever the tag, so once hits reaches 3 any collider leaving resets
+	/// the effects to the end state.
 	/// </summary>
 	public void OnTriggerExit (Collider col) {
-		if (x==3) {
+		if (hits==3) {
 			// Assumes the bus has at least five children at depth three, and the root object at
 			// least nine; fewer throws. Indices 3 on the bus and 8 on the root mark the final
 			// state.
@@ -44,11 +44,11 @@ public class CollisionEffects : MonoBehaviour {
 			gameObject.transform.root.transform.GetChild (0).transform.GetChild (0).transform.GetChild (8).gameObject.SetActive(true);
 			
 		}
-		// Front hit: bus child 1 and root child 0 are on. The x!=3 checks stop the count at 3, so
-		// the block above keeps winning.
-		if (col.gameObject.tag=="PFCol" && x!=3) {
+		// Front hit: bus child 1 and root child 0 are on. The hits!=3 checks stop the count at 3,
+		// so the block above keeps winning.
+		if (col.gameObject.tag=="PFCol" && hits!=3) {
 			Debug.Log("in PFCol");
-			x++;
+			hits++;
 			Debug.Log (col.transform.name);
 
 			player.transform.GetChild (0).transform.GetChild (0).transform.GetChild (0).gameObject.SetActive(false);
@@ -64,9 +64,9 @@ public class CollisionEffects : MonoBehaviour {
 			gameObject.transform.root.transform.GetChild (0).transform.GetChild (0).transform.GetChild (8).gameObject.SetActive(false);
 		}
 		// Back hit: bus child 0 and root child 3 are on.
-		if (col.gameObject.tag=="PBCol" && x!=3) {
+		if (col.gameObject.tag=="PBCol" && hits!=3) {
 			Debug.Log ("in PbackCol");
-			x++;
+			hits++;
 			player.transform.GetChild (0).transform.GetChild (0).transform.GetChild (0).gameObject.SetActive(true);
 			player.transform.GetChild (0).transform.GetChild (0).transform.GetChild (1).gameObject.SetActive(false);
 			player.transform.GetChild (0).transform.GetChild (0).transform.GetChild (2).gameObject.SetActive(false);
@@ -81,9 +81,9 @@ public class CollisionEffects : MonoBehaviour {
 			
 		}
 		// Side hit: bus child 2 and root child 7 are on.
-		if (col.gameObject.tag=="PSCol" && x!=3) {
+		if (col.gameObject.tag=="PSCol" && hits!=3) {
 			Debug.Log ("in PsideCol");
-			x++;
+			hits++;
 			player.transform.GetChild (0).transform.GetChild (0).transform.GetChild (0).gameObject.SetActive(false);
 			player.transform.GetChild (0).transform.GetChild (0).transform.GetChild (1).gameObject.SetActive(false);
 			player.transform.GetChild (0).transform.GetChild (0).transform.GetChild (2).gameObject.SetActive(true);

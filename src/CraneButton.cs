@@ -24,14 +24,14 @@ public	Camera cam;
 	public int levelSelected;
 	public GameObject[] controls;
 	SmoothFollow smoothFollowScript;
-	int i;
-	int j;
+	int pickIndex;
+	int dropIndex;
 
 	// Use this for initialization
 	void Start () {
 		// Start at -1 so the first pick or drop uses index 0 of Wallhide or WallShow.
-		i=-1;
-		j=-1;
+		pickIndex=-1;
+		dropIndex=-1;
 		levelSelected= PlayerPrefs.GetInt ("LevelNo");
 		smoothFollowScript = GetComponent<SmoothFollow>();
 	}
@@ -47,9 +47,9 @@ public	Camera cam;
 			// against a different object.
 			if (Physics.Raycast (ray, out hit) && hit.collider.gameObject == craneanimator) {
 
-				// Increment before starting Pick, which reads i after a 3 second wait; a second
-				// pick before then would skip an element.
-				i++;
+				// Increment before starting Pick, which reads pickIndex after a 3 second wait; a
+				// second pick before then would skip an element.
+				pickIndex++;
 				Crane.animation.Play ();
 				craneanimator.SetActive (false);
 
@@ -60,7 +60,7 @@ public	Camera cam;
 
 			if (Physics.Raycast (ray, out hit) && hit.collider.gameObject == craneunanimator ) {
 
-				j++;
+				dropIndex++;
 
 
 				Crane.animation.Play ("Drop");
@@ -82,9 +82,9 @@ public	Camera cam;
 	/// </summary>
 	IEnumerator Pick() {
 		yield return new WaitForSeconds (3);
-		Debug.Log (i);
-		// i must stay below Wallhide.Length; each pick consumes one entry.
-		Wallhide [i].SetActive (false);
+		Debug.Log (pickIndex);
+		// pickIndex must stay below Wallhide.Length; each pick consumes one entry.
+		Wallhide [pickIndex].SetActive (false);
 		HookWall.SetActive (true);
 		yield return new WaitForSeconds (2);
 		GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("SetTar2");
@@ -99,15 +99,15 @@ public	Camera cam;
 	}
 
 	/// <summary>
-	/// Counterpart of Pick: after 1s shows WallShow[j], then after 2s gives driving back. j counts
-	/// drops from 0, so j==2 is the third drop and j==3 the fourth.
+	/// Counterpart of Pick: after 1s shows WallShow[dropIndex], then after 2s gives driving back.
+	/// dropIndex counts drops from 0, so dropIndex==2 is the third drop and dropIndex==3 the fourth.
 	/// </summary>
 	IEnumerator Drop() {
 		Debug.Log ("init");
 		yield return new WaitForSeconds (1);
 		HookWall.SetActive (false);
-		Debug.Log (j);
-		WallShow [j].SetActive (true);
+		Debug.Log (dropIndex);
+		WallShow [dropIndex].SetActive (true);
 
 
 		yield return new WaitForSeconds (2);
@@ -120,7 +120,7 @@ public	Camera cam;
 		CraneArrow.GetComponent<TargetPod> ().backTOcrane_firstParking ();
 
 		//Delay for level2 
-		if (Application.loadedLevel == 2 && j==2){
+		if (Application.loadedLevel == 2 && dropIndex==2){
 			Debug.Log ("level");
 			CraneArrow.GetComponent<TargetPod>().crne_parkingFirst.SetActive(false);
 			this.transform.rigidbody.isKinematic =true;
@@ -135,7 +135,7 @@ public	Camera cam;
 
 		//success level 3
 	
-		if (Application.loadedLevel == 3 && j==2){
+		if (Application.loadedLevel == 3 && dropIndex==2){
 			Debug.Log ("level 2 end");
 
 			CraneArrow.SetActive(false);
@@ -144,7 +144,6 @@ public	Camera cam;
 			this.transform.GetComponent<Rotation>().enabled=false;
 			Gameplay.SetActive(false);
 			yield return new WaitForSeconds(6);
-			// This local i hides the pick counter field inside this block only.
 			int i =0;
 			while(i<=controls.Length-1){
 				controls[i].SetActive (false);
@@ -159,7 +158,7 @@ public	Camera cam;
 		}
 		//End
 		//Success level 5
-		if (Application.loadedLevel == 5 && j==3){
+		if (Application.loadedLevel == 5 && dropIndex==3){
 			Debug.Log ("level 2 end");
 			
 			CraneArrow.SetActive(false);
@@ -181,7 +180,7 @@ public	Camera cam;
 
 		// dELAY FOR CRANE4 START
 
-		if (Application.loadedLevel == 4 && j==3){
+		if (Application.loadedLevel == 4 && dropIndex==3){
 			Debug.Log ("level4");
 			CraneArrow.GetComponent<TargetPod>().crne_parkingFirst.SetActive(false);
 			this.transform.rigidbody.isKinematic =true;
@@ -194,7 +193,7 @@ public	Camera cam;
 		}
 		// DELAY FOR CRANE 4 END
 		/// dELAY FOR CRANE6 START
-		if (Application.loadedLevel == 6 && j==2){
+		if (Application.loadedLevel == 6 && dropIndex==2){
 			Debug.Log ("level4");
 			CraneArrow.GetComponent<TargetPod>().crne_parkingFirst.SetActive(false);
 			this.transform.rigidbody.isKinematic =true;
@@ -210,7 +209,7 @@ public	Camera cam;
 
 		// lEVEL 7 END
 
-		if (Application.loadedLevel == 7 && j==2){
+		if (Application.loadedLevel == 7 && dropIndex==2){
 			Debug.Log ("level 2 end");
 			
 			CraneArrow.SetActive(false);

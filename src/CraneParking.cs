@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Snaps the crane onto a parking spot when it drives into one and switches camera and player
-/// objects. p and q alternate so each spot only counts once before the other is reached.
+/// objects. atParking and atBackParking alternate so each spot only counts once before the other
+/// is reached.
 /// </summary>
 public class CraneParking : MonoBehaviour {
 	RaycastHit hit;
@@ -18,8 +19,8 @@ public class CraneParking : MonoBehaviour {
 
 	SmoothFollow smoothFollowScript;
 
-	bool p;
-	bool q;
+	bool atParking;
+	bool atBackParking;
 	int i;
 	public bool end;
 	// Use this for initialization
@@ -36,7 +37,7 @@ public class CraneParking : MonoBehaviour {
 	void OnTriggerEnter(Collider col){
 
 		// Matches by collider name, so renaming the trigger objects breaks parking.
-		if(col.collider.name=="Parking" && !p)
+		if(col.collider.name=="Parking" && !atParking)
 		{
 		col.collider.gameObject.SetActive (false);
 			this.transform.rigidbody.isKinematic = true;
@@ -56,12 +57,12 @@ public class CraneParking : MonoBehaviour {
 			
 		Craneplayer.SetActive (true);
 
-			p=true;
-			q=false;
+			atParking=true;
+			atBackParking=false;
 		}
 		
 
-		if(col.collider.name=="Back_Parking" && !q)
+		if(col.collider.name=="Back_Parking" && !atBackParking)
 		{
 			GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("SetTar");
 			col.collider.gameObject.SetActive (false);
@@ -78,7 +79,7 @@ public class CraneParking : MonoBehaviour {
 			GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("SetTar");
 			
 			Mainpositionplayer.SetActive (true);
-			q=true; p=false;
+			atBackParking=true; atParking=false;
 			i++;
 		}
 	

@@ -32,7 +32,7 @@ public class Detection : MonoBehaviour {
 	public GameObject front_park1;
 	public GameObject back_park1;
 	private bool park3,park2,park41,park6;
-	private Camera cam;bool h;
+	private Camera cam;bool stationParked;
 	public GameObject[] new_signals;
 	public GameObject alert;
 	public GameObject fuel_btn;
@@ -46,11 +46,11 @@ public class Detection : MonoBehaviour {
 
 	void  Update (){
 
-		Vector3 down = transform.TransformDirection (Vector3.up);
+		Vector3 up = transform.TransformDirection (Vector3.up);
 
 		// Casts 20 units along the object's local down axis, so the parking check follows the
 		// truck's tilt, not world down.
-		if (Physics.Raycast (transform.position, -down, out hit, 20)) {
+		if (Physics.Raycast (transform.position, -up, out hit, 20)) {
 
 			Debug.Log (hit.collider.name);
 
@@ -116,7 +116,7 @@ public class Detection : MonoBehaviour {
 		// Fuel-station logic runs only in scenes 4 and 6; in other scenes these trigger names are
 		// ignored.
 		if (Application.loadedLevel==4 || Application.loadedLevel == 6) {
-						if (col.collider.name == "Stationparking" && !h) {
+						if (col.collider.name == "Stationparking" && !stationParked) {
 								Debug.Log ("Staion Parking");
 								rigidbody.isKinematic = true;
 								// The cab and the trailer ("back") are snapped separately so the
@@ -135,9 +135,9 @@ public class Detection : MonoBehaviour {
 								GuiObjects.SetActive (false);
 								GameObject.FindWithTag ("truck").GetComponent<Rotation> ().enabled = false;
 								GameObject.FindWithTag ("truck_back").GetComponent<Rigidbody> ().isKinematic = true;
-								// h is never reset here, so station parking happens once per scene
-								// load.
-								h = true;
+								// stationParked is never reset here, so station parking happens
+								// once per scene load.
+								stationParked = true;
 						}
 				}
 

@@ -11,9 +11,9 @@ public class Detection2 : MonoBehaviour {
 	private RaycastHit hit;
 	public GameObject controls;
 	private bool parked;
-	private bool parked1;
+	private bool started2;
 	private Camera cam;
-	private bool parked2,parked3,parked4,park5,park7,park9;
+	private bool started3,started4,started5,started6,started1,started7;
 	public GameObject[] jalnotraLife;
 	public GameObject front_body, back_body,speed;
 	private AudioClip crash;
@@ -83,53 +83,53 @@ public class Detection2 : MonoBehaviour {
 
 
 		// Each start trigger disables itself and sets its flag, so every AI car starts only once.
-		if (col.collider.name == "start1" && !park7) {
+		if (col.collider.name == "start1" && !started1) {
 				cars1.GetComponent<hoMove>().enabled = true;
 				col.gameObject.SetActive(false);
-				park7 = true;
+				started1 = true;
 		}
-		if (col.collider.name == "start2" && !parked1) {
+		if (col.collider.name == "start2" && !started2) {
 			car2.GetComponent<hoMove>().enabled = true;
 			col.gameObject.SetActive(false);
-			parked1 = true;
+			started2 = true;
 				} 
-		if (col.collider.name == "start3" && !parked2) {
+		if (col.collider.name == "start3" && !started3) {
 			car3.GetComponent<hoMove>().enabled = true;
 			col.gameObject.SetActive(false);
-			parked2 = true;
+			started3 = true;
 
 			} 
 
-				if (col.collider.name == "start4" && !parked3) {
+				if (col.collider.name == "start4" && !started4) {
 						car4.GetComponent<TweenPosition> ().enabled = true;
 						col.gameObject.SetActive (false);
-						parked3 = true;
+						started4 = true;
 						
 				} 
 
 
 				// start5 is honoured only in scenes 4 and 6, start6 in 4 to 7, start7 in 6 and 7.
 				if (Application.loadedLevel == 4 || Application.loadedLevel == 6) {
-						if (col.collider.name == "start5" && !parked4) {
+						if (col.collider.name == "start5" && !started5) {
 								col.gameObject.SetActive (false);
 								car9.GetComponent<TweenPosition> ().enabled = true;
-								parked4 = true;
+								started5 = true;
 			
 						}
 				}
 				if (Application.loadedLevel == 4 || Application.loadedLevel == 5 || Application.loadedLevel == 6 || Application.loadedLevel == 7) {
-						if (col.collider.name == "start6" && !park5) {
+						if (col.collider.name == "start6" && !started6) {
 								col.gameObject.SetActive (false);
 								car6.GetComponent<hoMove> ().enabled = true;
-								park5 = true;
+								started6 = true;
 						}
 				}
 				if (Application.loadedLevel == 6 || Application.loadedLevel == 7) {
 		
-						if (col.collider.name == "start7" && !park9) {
+						if (col.collider.name == "start7" && !started7) {
 								col.gameObject.SetActive (false);
 								car13.GetComponent<TweenPosition> ().enabled = true;
-								park9 = true;
+								started7 = true;
 						}
 				}
 

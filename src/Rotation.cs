@@ -214,25 +214,25 @@ public class Rotation : MonoBehaviour {
         }
 
         // Truncated to whole degrees, so steps under one degree between samples add nothing.
-        int aa1 = (int)angle1;
-        int aa2 = (int)angle2;
+        int wholeAngle1 = (int)angle1;
+        int wholeAngle2 = (int)angle2;
 
-        if (aa1 != aa2)
+        if (wholeAngle1 != wholeAngle2)
         {
 
             // The angle is added only when both samples fall on the same side of the centre line;
             // a step that crosses it adds nothing, which avoids a 360-degree jump at the ±180
             // seam.
-            if (aa1 < 0 && aa2 < 0)
+            if (wholeAngle1 < 0 && wholeAngle2 < 0)
             {
-                total = total + Mathf.Abs(aa2) - Mathf.Abs(aa1);
+                total = total + Mathf.Abs(wholeAngle2) - Mathf.Abs(wholeAngle1);
                 carScript.steer = (total / carScript.divider);
 
             }
 
-            if (aa1 > 0 && aa2 > 0)
+            if (wholeAngle1 > 0 && wholeAngle2 > 0)
             {
-                total = total + Mathf.Abs(aa1) - Mathf.Abs(aa2);
+                total = total + Mathf.Abs(wholeAngle1) - Mathf.Abs(wholeAngle2);
                 carScript.steer = (total / carScript.divider);
             }
 

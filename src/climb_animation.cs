@@ -14,7 +14,7 @@ public class climb_animation : MonoBehaviour
     
     int id;
 
-    bool c;
+    bool climbing;
     public float speed;
     public GameObject joyStick;
     public GameObject destination2;
@@ -32,7 +32,7 @@ public class climb_animation : MonoBehaviour
     }
     void Update()
     {
-        if (c)
+        if (climbing)
         {
 
             if (id == 0)
@@ -45,7 +45,7 @@ public class climb_animation : MonoBehaviour
                 // ladder1 uses 1.64625, the others use 1.
                 if (ladder1.transform.localScale.x - speed <= 1.64625f)
                 {
-                    c = false;
+                    climbing = false;
                     ladder1.SetActive(false);
                     // Each truck sends its own message (ChangeTarget, ChangeTarget0,
                     // ChangeTarget1) to the camera and its parents.
@@ -71,7 +71,7 @@ public class climb_animation : MonoBehaviour
                 ladder2.transform.localScale = new Vector3(ladder2.transform.localScale.x - speed, ladder2.transform.localScale.y, ladder2.transform.localScale.z);
                 if (ladder2.transform.localScale.x - speed <= 1f)
                 {
-                    c = false;
+                    climbing = false;
                     ladder2.SetActive(false);
                     GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget0");
 
@@ -93,7 +93,7 @@ public class climb_animation : MonoBehaviour
                 ladder3.transform.localScale = new Vector3(ladder3.transform.localScale.x - speed, ladder3.transform.localScale.y, ladder3.transform.localScale.z);
                 if (ladder3.transform.localScale.x - speed <= 1f)
                 {
-                    c = false;
+                    climbing = false;
                     ladder3.SetActive(false);
                     GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget1");
 
@@ -120,6 +120,6 @@ public class climb_animation : MonoBehaviour
 
     public void OnButton()
     {
-        c = true;
+        climbing = true;
     }
 }

@@ -32,12 +32,12 @@ public class excavatormovement : MonoBehaviour
     /// <summary>
     /// Picks needed per scene build index; from index 3 on, one pick is needed.
     /// </summary>
-    int[] pictimeCal = new int[] { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+    int[] picksPerLevel = new int[] { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
 	// Use this for initialization
 	void Start () {
         if(sandpar)
         sandpar.SetActive(false);
-        howManyTimesPick = pictimeCal[Application.loadedLevel];
+        howManyTimesPick = picksPerLevel[Application.loadedLevel];
         fillAgainTextMeshPos = fillAgainTextMesh.transform.localPosition;
 		yamount = 0;
 		isjoystickup = true;

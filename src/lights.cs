@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// A light toggle: OnPress arms p or q and Update applies it on the next frame; i is 0 when off and
-/// 1 when on.
+/// A light toggle: OnPress arms turnOn or turnOff and Update applies it on the next frame; i is 0
+/// when off and 1 when on.
 /// </summary>
 public class lights : MonoBehaviour
 {
     public int i;
     public GameObject light;
-    bool p, q;
+    bool turnOn, turnOff;
 	// Use this for initialization
 	void Start ()
     {
@@ -18,15 +18,15 @@ public class lights : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        if (p)
+        if (turnOn)
         {
             light.SetActive(true);
             i = i + 1;
-            p = false;
+            turnOn = false;
 
         }
 
-        if (q)
+        if (turnOff)
         {
             light.SetActive(false);
             if (i == 1)
@@ -34,7 +34,7 @@ public class lights : MonoBehaviour
                 i = 0;
 
             }
-            q = false;
+            turnOff = false;
         }
 
 	}
@@ -46,11 +46,11 @@ public class lights : MonoBehaviour
     {
         if (i == 0)
         {
-            p = true;
+            turnOn = true;
         }
         if (i == 1)
         {
-            q = true;
+            turnOff = true;
         }
 
 

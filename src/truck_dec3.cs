@@ -14,7 +14,7 @@ public class truck_dec3 : MonoBehaviour {
 
 
 	
-	private bool cc;
+	private bool parked;
 	public GameObject back_truck;
 	
 	public GameObject front_truck_parked;
@@ -38,9 +38,9 @@ public class truck_dec3 : MonoBehaviour {
 
 	public void OnTriggerEnter(Collider col)
 	{
-		// cc makes this run only once; the trigger object is also deactivated so it cannot fire
+		// parked makes this run only once; the trigger object is also deactivated so it cannot fire
 		// again.
-		if (col.collider.name == "truckparking3" && cc == false) {
+		if (col.collider.name == "truckparking3" && parked == false) {
 			
 			Debug.Log ("truck parking3");
 			col.collider.gameObject.SetActive (false);
@@ -69,7 +69,7 @@ public class truck_dec3 : MonoBehaviour {
 
 			
 			StartCoroutine("delay");
-			cc = true;
+			parked = true;
 
 
 

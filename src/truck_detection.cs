@@ -11,7 +11,7 @@ public class truck_detection : MonoBehaviour
 {
 	public GameObject parking;
 	public GameObject parking_ref;
-	private bool p;
+	private bool parked;
 	
 	public GameObject[] controls;
 	public GameObject back_truck;
@@ -59,8 +59,8 @@ public class truck_detection : MonoBehaviour
 
 	public void OnTriggerEnter(Collider col)
 	{
-		// p guards against a second run; the trigger object is also deactivated.
-		if (col.collider.name == "truckparking" && p == false) {
+		// parked guards against a second run; the trigger object is also deactivated.
+		if (col.collider.name == "truckparking" && parked == false) {
 			
 			Debug.Log ("truck parking1");
 			col.collider.gameObject.SetActive (false);
@@ -87,7 +87,7 @@ public class truck_detection : MonoBehaviour
 			}
 			
 			StartCoroutine("delay");
-			p = true;
+			parked = true;
 			
 			
 			
